@@ -9,6 +9,13 @@ namespace GalveBex
     /// </summary>
     public class CMD5Helper
     {
+        /// <summary>
+        /// 注册代码页编码 .NET 下 GenMD5 才能取得 gb2312
+        /// </summary>
+        static CMD5Helper()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
 
         public static byte[] MD5(byte[] input)
         {
