@@ -82,7 +82,7 @@ namespace GalveBex
                 else
                 {
                     bool bTemp = true;
-                    if (count == 0) { count = info.Length; }
+                    if (count == 0) { count = info.Length - index; }
                     for (int i = 0; i < count; ++i) { if (info[index + i] != 255) { bTemp = false; } }
                     if (bTemp) { return ""; }
 
@@ -136,17 +136,17 @@ namespace GalveBex
                 {
                     if (info == null) { return ""; }
                     StringBuilder strb = new StringBuilder();
-
-                    foreach (byte b in info)
+                    if (count == 0) { count = info.Length - index; }
+                    for (int i = 0; i < count; ++i)
                     {
-                        strb.Append(String.Format("{0:X2} ", b));
+                        strb.Append(String.Format("{0:X2} ", info[index + i]));
                     }
                     return strb.ToString();
                 }
                 else
                 {
                     bool bTemp = true;
-                    if (count == 0) { count = info.Length; }
+                    if (count == 0) { count = info.Length - index; }
                     for (int i = 0; i < count; ++i) { if (info[index + i] != 255) { bTemp = false; } }
                     if (bTemp) { return ""; }
 

@@ -10,6 +10,7 @@ namespace GalveBex.Tests
             byte[] plain = CHex.StringtoLenByte("ab", 4);
             Assert.Equal(new byte[] { 2, 0x61, 0x62, 0 }, plain);
             Assert.Equal("ab", CHex.LenBytetoString(plain, 1, 2));
+            Assert.Equal("ab", CHex.LenBytetoString(plain, 1));
 
             byte[] hex = CHex.StringtoLenByte("0a-FF", 0, true);
             Assert.Equal(new byte[] { 0x82, 0x0A, 0xFF }, hex);
@@ -30,9 +31,11 @@ namespace GalveBex.Tests
         {
             Assert.Equal(new byte[] { 0x61, 0x62, 0x20, 0x20 }, CHex.StringtoHex("ab", 4, false, 0x20));
             Assert.Equal("ab", CHex.HextoString(new byte[] { 0x61, 0x62, 0 }));
+            Assert.Equal("b", CHex.HextoString(new byte[] { 0x61, 0x62, 0 }, 1));
             byte[] hex = CHex.StringtoHex("0a FF", 0, true);
             Assert.Equal(new byte[] { 0x0A, 0xFF }, hex);
             Assert.Equal("0A FF ", CHex.HextoString(hex, isHex: true));
+            Assert.Equal("FF ", CHex.HextoString(hex, 1, 1, true));
             Assert.Equal("", CHex.HextoString(new byte[] { 0xFF }));
             Assert.Equal("", CHex.HextoString(null));
         }
