@@ -41,14 +41,14 @@ namespace GalveBex
             {
                 MatchCollection mc = Regex.Matches(str, "(?i)[\\da-f]{2}");
                 List<byte> list = new List<byte>();
-                byte len2 = 0;  list.Add(len2);
+                byte hexLen = 0;  list.Add(hexLen);
                 
                 foreach (Match m in mc)
                 {
-                    ++len2;
+                    ++hexLen;
                     list.Add(Convert.ToByte(m.Value, 16));
                 }
-                list[0] = (byte)(0x80 | len2);  //高位1代表是Hex格式
+                list[0] = (byte)(0x80 | hexLen);  //高位1代表是Hex格式
                 bytes = list.ToArray();
             }
             else
@@ -81,10 +81,10 @@ namespace GalveBex
                 }
                 else
                 {
-                    bool bTemp = true;
+                    bool bBlank = true;
                     if (count == 0) { count = info.Length - index; }
-                    for (int i = 0; i < count; ++i) { if (info[index + i] != 255) { bTemp = false; } }
-                    if (bTemp) { return ""; }
+                    for (int i = 0; i < count; ++i) { if (info[index + i] != 255) { bBlank = false; } }
+                    if (bBlank) { return ""; }
 
                     return Encoding.Default.GetString(info, index, count).Replace("\0", "");
                 }
@@ -145,10 +145,10 @@ namespace GalveBex
                 }
                 else
                 {
-                    bool bTemp = true;
+                    bool bBlank = true;
                     if (count == 0) { count = info.Length - index; }
-                    for (int i = 0; i < count; ++i) { if (info[index + i] != 255) { bTemp = false; } }
-                    if (bTemp) { return ""; }
+                    for (int i = 0; i < count; ++i) { if (info[index + i] != 255) { bBlank = false; } }
+                    if (bBlank) { return ""; }
 
                     return Encoding.Default.GetString(info, index, count).Replace("\0", "");
                 }
