@@ -1,5 +1,4 @@
 using System;
-using GalveBex;
 
 namespace GalveBex.Example
 {

@@ -120,8 +120,7 @@ namespace GalveBex
             }
             else
             {
-                byte[] temp = Encoding.Default.GetBytes(str);
-                bytes = temp;
+                bytes = Encoding.Default.GetBytes(str);
             }
             return CopyByte(bytes, len, ascii);
         }
